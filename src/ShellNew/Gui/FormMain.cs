@@ -202,9 +202,11 @@ namespace ShellNew.Gui
       object defaultValue = null;
       string defaultValueString = null;
 
-      // A key that cannot be opened gives null here, and the next line then throws.
+      // A key that cannot be opened gives null here, and is skipped.
       using (var subKeyLocation = rootKey.OpenSubKey(name, _KeyPermissionCheck, _RegistryRights))
       {
+        if (subKeyLocation == null)
+          return;
         var currentSubKeyNames = subKeyLocation.GetSubKeyNames();
         foreach (var currentSubKeyName in currentSubKeyNames)
         {
