@@ -15,8 +15,6 @@ namespace ShellNew
     [STAThread]
     private static void Main()
     {
-      Application.EnableVisualStyles();
-      Application.SetCompatibleTextRenderingDefault(false);
       Application.Run(new FormMain());
     }
   }

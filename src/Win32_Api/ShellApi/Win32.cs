@@ -35,7 +35,7 @@ namespace Win32_Api.ShellApi
     /// </summary>
     public const uint FILE_ATTRIBUTE_NORMAL = 0x00000080;
     /// <summary>
-    /// The handle that identifies a directory.
+    /// A file that is a directory.
     /// </summary>
     public const uint FILE_ATTRIBUTE_DIRECTORY = 0x00000010;
 
