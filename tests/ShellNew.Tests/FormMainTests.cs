@@ -143,7 +143,7 @@ namespace ShellNew.Tests
     public void Apply_RenamesChangedRowsKeepingValuesAndReloads()
     {
       SetValue(".txt\\ShellNew", "Data", new byte[] { 1, 2 }, RegistryValueKind.Binary);
-      SetValue(".txt\\ShellNew", "Command", "run", RegistryValueKind.ExpandString);
+      SetValue(".txt\\ShellNew", "Command", "%PATH%", RegistryValueKind.ExpandString);
       SetValue(".txt\\ShellNew", "Lines", new[] { "a", "b" }, RegistryValueKind.MultiString);
       SetValue(".txt\\ShellNew\\Config", "Name", "x");
       SetValue(".bmp\\_ShellNew", "NullFile", "");
@@ -163,6 +163,7 @@ namespace ShellNew.Tests
         {
           Assert.Equal(new byte[] { 1, 2 }, key.GetValue("Data"));
           Assert.Equal(RegistryValueKind.ExpandString, key.GetValueKind("Command"));
+          Assert.Equal("%PATH%", key.GetValue("Command", null, RegistryValueOptions.DoNotExpandEnvironmentNames));
           Assert.Equal(new[] { "a", "b" }, key.GetValue("Lines"));
           Assert.Equal("x", key.OpenSubKey("Config").GetValue("Name"));
         }

@@ -65,9 +65,9 @@ namespace ShellNew.Gui
       // Copy all key values.
       foreach (var name in sourceKey.GetValueNames())
       {
-        // Values are written back with their own kind, so a string is not turned into a different
-        // registry type.
-        objValue = sourceKey.GetValue(name);
+        // Values are written back unexpanded with their own kind, so a string is not turned into a
+        // different registry type and keeps its environment variables.
+        objValue = sourceKey.GetValue(name, null, RegistryValueOptions.DoNotExpandEnvironmentNames);
         valueKind = sourceKey.GetValueKind(name);
         targetKey.SetValue(name, objValue, valueKind);
       }
