@@ -4,7 +4,8 @@ using System.Runtime.InteropServices;
 namespace Win32_Api.ShellApi
 {
   /// <summary>
-  /// Holds the declarations of the shell32.dll functions, structs and flags used by the shell helpers.
+  /// Holds the declarations of the shell32.dll and user32.dll functions, structs and flags used by the
+  /// shell helpers.
   /// </summary>
   public static class Win32
   {
@@ -97,6 +98,12 @@ namespace Win32_Api.ShellApi
     /// </summary>
     [DllImport("shell32.dll", CharSet = CharSet.Auto)]
     public static extern bool ShellExecuteEx(ref SHELLEXECUTEINFO lpExecInfo);
+
+    /// <summary>
+    /// Destroys an icon handle, such as the hIcon that <see cref="SHGetFileInfo"/> returns.
+    /// </summary>
+    [DllImport("user32.dll", SetLastError = true)]
+    public static extern bool DestroyIcon(IntPtr hIcon);
 
     #endregion Methods
   }

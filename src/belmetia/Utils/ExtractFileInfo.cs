@@ -30,8 +30,11 @@ namespace belmetia.Utils
       var fileInfo = new Win32.SHFILEINFO();      
       Win32.SHGetFileInfo(filePath, 0, ref fileInfo, 
         (uint)Marshal.SizeOf(fileInfo), flags);
-      // The icon wraps the native handle that the shell returned in hIcon.
-      return System.Drawing.Icon.FromHandle(fileInfo.hIcon);
+      // Icon.FromHandle does not own the native handle that the shell returned in hIcon, so the
+      // icon is copied and the handle destroyed.
+      var icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(fileInfo.hIcon).Clone();
+      Win32.DestroyIcon(fileInfo.hIcon);
+      return icon;
     }
 
     /// <summary>
@@ -59,7 +62,9 @@ namespace belmetia.Utils
 
       Win32.SHGetFileInfo(filePath, fileDoesNotExist, ref fileInfo,
         (uint)System.Runtime.InteropServices.Marshal.SizeOf(fileInfo), flags);
-      return System.Drawing.Icon.FromHandle(fileInfo.hIcon);
+      var icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(fileInfo.hIcon).Clone();
+      Win32.DestroyIcon(fileInfo.hIcon);
+      return icon;
     }
 
     /// <summary>
@@ -80,7 +85,9 @@ namespace belmetia.Utils
       // set these flags within this call
       Win32.SHGetFileInfo(null, fileAttributeDirectory, ref fileInfo, 
         (uint)Marshal.SizeOf(fileInfo), iconFlags );
-      return System.Drawing.Icon.FromHandle(fileInfo.hIcon);
+      var icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(fileInfo.hIcon).Clone();
+      Win32.DestroyIcon(fileInfo.hIcon);
+      return icon;
     }
 
     /// <summary>
