@@ -213,9 +213,9 @@ namespace ShellNew.Gui
           if ((currentSubKeyName.Equals(SHELLNEW, StringComparison.OrdinalIgnoreCase))
              || (currentSubKeyName.Equals(SHELLNEW_SUSPENDED, StringComparison.OrdinalIgnoreCase)))
           {
-            var shellNewKey = subKeyLocation.OpenSubKey(currentSubKeyName);
             // A ShellNew key without values is still walked but never listed.
-            addItemToList = shellNewKey != null && shellNewKey.ValueCount != 0; // Is ShellNew empty?
+            using (var shellNewKey = subKeyLocation.OpenSubKey(currentSubKeyName))
+              addItemToList = shellNewKey != null && shellNewKey.ValueCount != 0; // Is ShellNew empty?
 
             // Get path name for registry item.
             defaultValue = VALUENAME;

@@ -45,11 +45,13 @@ namespace ShellNew.Gui
     {
       // ReadWriteSubTree is asked for, but only ExecuteKey rights are requested, so the source is
       // opened for reading.
-      var sourceKey = rootKey.OpenSubKey(sourceKeyName, _KeyPermissionCheck, _RegistryRights);
-      var targetKey = rootKey.CreateSubKey(targetKeyName, _KeyPermissionCheck);
-      // If the source subkey does not exist, sourceKey is null and the recursive copy throws
-      // before any value is written.
-      CopyKeyRecursive(sourceKey, targetKey);
+      using (var sourceKey = rootKey.OpenSubKey(sourceKeyName, _KeyPermissionCheck, _RegistryRights))
+      using (var targetKey = rootKey.CreateSubKey(targetKeyName, _KeyPermissionCheck))
+      {
+        // If the source subkey does not exist, sourceKey is null and the recursive copy throws
+        // before any value is written.
+        CopyKeyRecursive(sourceKey, targetKey);
+      }
     }
 
     /// <summary>
@@ -77,9 +79,11 @@ namespace ShellNew.Gui
       {
         // Each level opens its own child and recurses, so the whole tree below the source is
         // copied, depth first.
-        var sourceSubKey = sourceKey.OpenSubKey(subKeyName, _KeyPermissionCheck);
-        var targetSubKey = targetKey.CreateSubKey(subKeyName);
-        CopyKeyRecursive(sourceSubKey, targetSubKey);
+        using (var sourceSubKey = sourceKey.OpenSubKey(subKeyName, _KeyPermissionCheck))
+        using (var targetSubKey = targetKey.CreateSubKey(subKeyName))
+        {
+          CopyKeyRecursive(sourceSubKey, targetSubKey);
+        }
       }
     }
     #endregion
