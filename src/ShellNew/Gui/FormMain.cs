@@ -132,7 +132,7 @@ namespace ShellNew.Gui
         | RegistryRights.Notify                   // Request change notifications.
         | RegistryRights.ReadPermissions))        // Read permissions.
       {
-        var hasShellNew = false;
+        var doRename = false;
         var hasShellNewSuspended = false;
         string subKey = null;
         string subKeyNew = null;
@@ -146,11 +146,10 @@ namespace ShellNew.Gui
             hasShellNewSuspended = item.Equals(SHELLNEW_SUSPENDED, StringComparison.OrdinalIgnoreCase);
             // True when the stored name differs from the wanted state, such as "ShellNew" while
             // IsSuspended is true.
-            hasShellNew = regKey.IsSuspended.Equals(!hasShellNewSuspended);
+            doRename = regKey.IsSuspended.Equals(!hasShellNewSuspended);
 
             // Only a subkey whose name differs from the wanted state is renamed; one that already
             // matches is left alone.
-            var doRename = hasShellNew;
             if (!doRename)
               continue;
 
@@ -162,8 +161,6 @@ namespace ShellNew.Gui
             RegHelper.RenameSubKey(subKeyTop, subKey, subKeyNew);
           }
         }
-
-        return;
       }
     }
 
@@ -182,8 +179,7 @@ namespace ShellNew.Gui
         // Only keys that begin with a dot, which are file extensions, are searched.
         if (subKeyNames[i].StartsWith("."))
         {
-          var name = subKeyNames[i];
-          ReadRecursive(rootKey, name, isRootKey);
+          ReadRecursive(rootKey, subKeyNames[i], isRootKey);
         }
       }
     }
@@ -217,8 +213,6 @@ namespace ShellNew.Gui
             using (var shellNewKey = subKeyLocation.OpenSubKey(currentSubKeyName))
               addItemToList = shellNewKey != null && shellNewKey.ValueCount != 0; // Is ShellNew empty?
 
-            // Get path name for registry item.
-            defaultValue = VALUENAME;
             // The default value of the extension key names its file type; VALUENAME stands in when
             // it is not set.
             defaultValue = subKeyLocation.GetValue(null, VALUENAME, RegistryValueOptions.DoNotExpandEnvironmentNames);
@@ -330,12 +324,10 @@ namespace ShellNew.Gui
 
       if (listViewEntrys.Items.Count != 0)
       {
-        RegKey tempRegKey;
         foreach (ListViewItem item in listViewEntrys.Items)
         {
           // Rows whose Tag is not a RegKey add null to the list.
-          tempRegKey = item.Tag as RegKey;
-          regKeys.Add(tempRegKey);
+          regKeys.Add(item.Tag as RegKey);
         }
       }
 
@@ -358,7 +350,6 @@ namespace ShellNew.Gui
       listView.LargeImageList = imageList;
       // Stored under the key "folder", which items can use as their ImageKey.
       imageList.Images.Add("folder", folderIcon);
-      return;
     }
 
     /// <summary>
