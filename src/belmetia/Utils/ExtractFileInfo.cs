@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Linq;
 using System.Runtime.InteropServices;
 using Win32_Api.ShellApi;
 
@@ -61,7 +58,7 @@ namespace belmetia.Utils
       flags |= (smallIcon ? Win32.SHGFI_SMALLICON : 0);
 
       Win32.SHGetFileInfo(filePath, fileDoesNotExist, ref fileInfo,
-        (uint)System.Runtime.InteropServices.Marshal.SizeOf(fileInfo), flags);
+        (uint)Marshal.SizeOf(fileInfo), flags);
       var icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(fileInfo.hIcon).Clone();
       Win32.DestroyIcon(fileInfo.hIcon);
       return icon;
@@ -77,13 +74,12 @@ namespace belmetia.Utils
     {
       var fileInfo = new Win32.SHFILEINFO();
       const uint flags = Win32.SHGFI_ICON | Win32.SHGFI_USEFILEATTRIBUTES;
-      const uint fileAttributeDirectory = Win32.FILE_ATTRIBUTE_DIRECTORY;
       // SHGFI_OPENICON asks for the open-folder look; the directory attribute alone gives the
       // folder icon without any path.
       var iconFlags = flags | (openFolder ? Win32.SHGFI_OPENICON : 0) | (smallIcon ? Win32.SHGFI_SMALLICON : 0);
 
       // set these flags within this call
-      Win32.SHGetFileInfo(null, fileAttributeDirectory, ref fileInfo, 
+      Win32.SHGetFileInfo(null, Win32.FILE_ATTRIBUTE_DIRECTORY, ref fileInfo, 
         (uint)Marshal.SizeOf(fileInfo), iconFlags );
       var icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(fileInfo.hIcon).Clone();
       Win32.DestroyIcon(fileInfo.hIcon);
@@ -97,14 +93,12 @@ namespace belmetia.Utils
     /// <returns></returns>
     public static string GetTypeName(string filePath)
     {
-      string result = null;
       var fileInfo = new Win32.SHFILEINFO();
       Win32.SHGetFileInfo(filePath, 0, ref fileInfo,
         (uint)Marshal.SizeOf(fileInfo), Win32.SHGFI_TYPENAME);
 
       // The shell fills szTypeName, such as the text shown for a file type in Explorer.
-      result = Convert.ToString(fileInfo.szTypeName.Trim());
-      return result;
+      return fileInfo.szTypeName.Trim();
     }
     #endregion Methods
   }
