@@ -145,8 +145,7 @@ namespace ShellNew.Gui
     {
       // Strips the hive and backslash, e.g. "HKEY_CLASSES_ROOT\.jpg\ShellNew" gives
       // ".jpg\ShellNew"; a path with another hive comes back unchanged.
-      var result = _Path.Replace(_Hive + @"\", "");
-      return result;
+      return _Path.Replace(_Hive + @"\", "");
     }
 
     /// <summary>
